@@ -1,0 +1,30 @@
+using System;
+using System.Reflection;
+using System.Text.RegularExpressions;
+
+namespace SpiritLevel
+{
+    public static class ProductUtility
+    {
+        public static string GetProductName()
+        {
+            Assembly asm = Assembly.GetExecutingAssembly();
+            System.Reflection.AssemblyProductAttribute aa = Attribute.GetCustomAttribute(asm, typeof(AssemblyProductAttribute)) as AssemblyProductAttribute;
+            return aa.Product;
+        }
+
+        public static string GetProductVersion()
+        {
+            Assembly asm = Assembly.GetExecutingAssembly();
+            Match match = Regex.Match(asm.FullName, @"\d+\.\d+\.\d+\.\d+");
+            return match.Value;
+        }
+
+        public static string GetCompanyName()
+        {
+            Assembly asm = Assembly.GetExecutingAssembly();
+            System.Reflection.AssemblyCompanyAttribute ac = Attribute.GetCustomAttribute(asm, typeof(AssemblyCompanyAttribute)) as AssemblyCompanyAttribute;
+            return ac.Company;
+        }
+    }
+}
