@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Windows;
 using Microsoft.Devices.Sensors;
 using Microsoft.Phone.Controls;
 using Microsoft.Xna.Framework;
@@ -39,13 +38,6 @@ namespace SpiritLevel.Tests
         protected void Tilt(float x, float y, float z)
         {
             Accelerometer.Report(new Vector3(x, y, z));
-        }
-
-        protected void AssertBubble(string name, double left, double top)
-        {
-            Thickness margin = this.Find<FrameworkElement>(name).Margin;
-            Assert.Equal(left, margin.Left, 1);
-            Assert.Equal(top, margin.Top, 1);
         }
     }
 }

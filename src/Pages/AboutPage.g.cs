@@ -1,4 +1,4 @@
-// 由 Pages/AboutPage.xaml 生成（Windows Phone SDK 的标记编译器生成的部分）
+// 标记编译器由 Pages/AboutPage.xaml 生成
 using System;
 using System.Windows;
 using System.Windows.Controls;
@@ -11,15 +11,9 @@ namespace SpiritLevel
         internal TextBlock textBlock_ProductName;
         internal TextBlock textBlock_ProductVersion;
         internal TextBlock textBlock_CompanyName;
-        private bool _contentLoaded;
 
         public void InitializeComponent()
         {
-            if (_contentLoaded)
-            {
-                return;
-            }
-            _contentLoaded = true;
             Application.LoadComponent(this, new Uri("/SpiritLevel;component/Pages/AboutPage.xaml", UriKind.Relative));
             this.textBlock_ProductName = ((TextBlock)(this.FindName("textBlock_ProductName")));
             this.textBlock_ProductVersion = ((TextBlock)(this.FindName("textBlock_ProductVersion")));

@@ -1,4 +1,4 @@
-// 由 Pages/MainPage.xaml 生成（Windows Phone SDK 的标记编译器生成的部分）
+// 标记编译器由 Pages/MainPage.xaml 生成
 using System;
 using System.Windows;
 using System.Windows.Controls;
@@ -17,15 +17,9 @@ namespace SpiritLevel
         internal CompositeTransform compositeTransform_Vertical;
         internal Ellipse ellipse_Vertical_Ball;
         internal TextBlock textBlock_Vertical_Angle;
-        private bool _contentLoaded;
 
         public void InitializeComponent()
         {
-            if (_contentLoaded)
-            {
-                return;
-            }
-            _contentLoaded = true;
             Application.LoadComponent(this, new Uri("/SpiritLevel;component/Pages/MainPage.xaml", UriKind.Relative));
             this.grid_Horizontal = ((Grid)(this.FindName("grid_Horizontal")));
             this.ellipse_Horizontal_Ball = ((Ellipse)(this.FindName("ellipse_Horizontal_Ball")));

@@ -205,7 +205,10 @@ namespace SpiritLevel
 
             Vector2 v = new Vector2((float)(a), (float)(b));
             float len = v.Length();
-            v.Normalize();
+            if (len > 0)
+            {
+                v.Normalize();
+            }
 
             //320是像素最大差值
             if (len > 320)
