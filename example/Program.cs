@@ -77,7 +77,7 @@ namespace SpiritLevel.Example
 
             if (element.RenderTransform is CompositeTransform transform)
             {
-                Console.WriteLine("  Rotation: " + transform.Rotation);
+                Console.WriteLine(string.Format(CultureInfo.InvariantCulture, "  Rotation: {0:0.0}", transform.Rotation));
             }
 
             switch (element)

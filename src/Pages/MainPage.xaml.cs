@@ -431,7 +431,7 @@ namespace SpiritLevel
         /// </summary>
         private void applicationBarMenuItem_About_Click(object sender, EventArgs e)
         {
-            this.NavigationService.Navigate(new Uri("/AboutPage.xaml", UriKind.Relative));
+            this.NavigationService.Navigate(new Uri("/Pages/AboutPage.xaml", UriKind.Relative));
         }
 
         /// <summary>
