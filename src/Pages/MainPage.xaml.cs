@@ -188,20 +188,20 @@ namespace SpiritLevel
                 return;
             }
 
-            double tan2 = 0;
-            double tan3 = 0;
+            double offsetAngleX = 0;
+            double offsetAngleY = 0;
 
             if (this._offset.Z != 0)
             {
-                tan2 = Math.Atan(this._offset.X / this._offset.Z) * 180 / Math.PI;
-                tan3 = Math.Atan(this._offset.Y / this._offset.Z) * 180 / Math.PI;
+                offsetAngleX = Math.Atan(this._offset.X / this._offset.Z) * 180 / Math.PI;
+                offsetAngleY = Math.Atan(this._offset.Y / this._offset.Z) * 180 / Math.PI;
             }
 
-            double tan = (Math.Atan(value.X / value.Z) * 180 / Math.PI) - tan2;
-            double tan1 = (Math.Atan(value.Y / value.Z) * 180 / Math.PI) - tan3;
-            this.textBlock_Horizontal_Angle.Text = string.Format("{0:0.0}°  {1:0.0}°", tan, tan1);
-            double a = tan * 20;
-            double b = tan1 * 20;
+            double angleX = (Math.Atan(value.X / value.Z) * 180 / Math.PI) - offsetAngleX;
+            double angleY = (Math.Atan(value.Y / value.Z) * 180 / Math.PI) - offsetAngleY;
+            this.textBlock_Horizontal_Angle.Text = string.Format("{0:0.0}°  {1:0.0}°", angleX, angleY);
+            double a = angleX * 20;
+            double b = angleY * 20;
 
             Vector2 v = new Vector2((float)(a), (float)(b));
             float len = v.Length();
@@ -232,15 +232,15 @@ namespace SpiritLevel
                 return;
             }
 
-            double tan2 = 0;
+            double offsetAngle = 0;
 
             if (this._offset.X != 0)
             {
-                tan2 = Math.Atan(this._offset.Y / this._offset.X) * 180 / Math.PI;
+                offsetAngle = Math.Atan(this._offset.Y / this._offset.X) * 180 / Math.PI;
             }
-            double tan = (Math.Atan(value.Y / value.X) * 180 / Math.PI) - tan2;
-            this.textBlock_Vertical_Angle.Text = string.Format("{0:0.0}°", tan);
-            double a = tan * 20;
+            double angle = (Math.Atan(value.Y / value.X) * 180 / Math.PI) - offsetAngle;
+            this.textBlock_Vertical_Angle.Text = string.Format("{0:0.0}°", angle);
+            double a = angle * 20;
 
             if (a > 320)
             {
@@ -264,16 +264,16 @@ namespace SpiritLevel
             {
                 return;
             }
-            double tan2 = 0;
+            double offsetAngle = 0;
 
             if (this._offset.X != 0)
             {
-                tan2 = Math.Atan(this._offset.Y / this._offset.X) * 180 / Math.PI;
+                offsetAngle = Math.Atan(this._offset.Y / this._offset.X) * 180 / Math.PI;
             }
 
-            double tan = (Math.Atan(value.Y / value.X) * 180 / Math.PI) - tan2;
-            this.textBlock_Vertical_Angle.Text = string.Format("{0:0.0}°", tan);
-            double a = tan * 20;
+            double angle = (Math.Atan(value.Y / value.X) * 180 / Math.PI) - offsetAngle;
+            this.textBlock_Vertical_Angle.Text = string.Format("{0:0.0}°", angle);
+            double a = angle * 20;
 
             if (a > 320)
             {
@@ -298,15 +298,15 @@ namespace SpiritLevel
                 return;
             }
 
-            double tan2 = 0;
+            double offsetAngle = 0;
 
             if (this._offset.Y != 0)
             {
-                tan2 = Math.Atan(this._offset.X / this._offset.Y) * 180 / Math.PI;
+                offsetAngle = Math.Atan(this._offset.X / this._offset.Y) * 180 / Math.PI;
             }
-            double tan = (Math.Atan(value.X / value.Y) * 180 / Math.PI) - tan2;
-            this.textBlock_Vertical_Angle.Text = string.Format("{0:0.0}°", tan);
-            double a = tan * 20;
+            double angle = (Math.Atan(value.X / value.Y) * 180 / Math.PI) - offsetAngle;
+            this.textBlock_Vertical_Angle.Text = string.Format("{0:0.0}°", angle);
+            double a = angle * 20;
 
             if (a > 320)
             {
@@ -331,15 +331,15 @@ namespace SpiritLevel
                 return;
             }
 
-            double tan2 = 0;
+            double offsetAngle = 0;
 
             if (this._offset.Y != 0)
             {
-                tan2 = Math.Atan(this._offset.X / this._offset.Y) * 180 / Math.PI;
+                offsetAngle = Math.Atan(this._offset.X / this._offset.Y) * 180 / Math.PI;
             }
-            double tan = (Math.Atan(value.X / value.Y) * 180 / Math.PI) - tan2;
-            this.textBlock_Vertical_Angle.Text = string.Format("{0:0.0}°", tan);
-            double a = tan * 20;
+            double angle = (Math.Atan(value.X / value.Y) * 180 / Math.PI) - offsetAngle;
+            this.textBlock_Vertical_Angle.Text = string.Format("{0:0.0}°", angle);
+            double a = angle * 20;
 
             if (a > 320)
             {
