@@ -98,7 +98,7 @@ namespace SpiritLevel
             this.Dispatcher.BeginInvoke(() =>
             {
                 this.ChangeOrientation(e.SensorReading.Acceleration);
-                this.SetVerticalBall(e.SensorReading.Acceleration);
+                this.SetBall(e.SensorReading.Acceleration);
             });
         }
 
@@ -152,10 +152,10 @@ namespace SpiritLevel
         }
 
         /// <summary>
-        /// 设置竖直的气泡
+        /// 设置气泡
         /// </summary>
         /// <param name="value"></param>
-        private void SetVerticalBall(Vector3 value)
+        private void SetBall(Vector3 value)
         {
             switch (this._accelerometerOrientation)
             {
