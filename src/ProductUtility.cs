@@ -9,8 +9,8 @@ namespace SpiritLevel
         public static string GetProductName()
         {
             Assembly asm = Assembly.GetExecutingAssembly();
-            System.Reflection.AssemblyProductAttribute aa = Attribute.GetCustomAttribute(asm, typeof(AssemblyProductAttribute)) as AssemblyProductAttribute;
-            return aa.Product;
+            AssemblyProductAttribute productAttribute = Attribute.GetCustomAttribute(asm, typeof(AssemblyProductAttribute)) as AssemblyProductAttribute;
+            return productAttribute.Product;
         }
 
         public static string GetProductVersion()
@@ -23,8 +23,8 @@ namespace SpiritLevel
         public static string GetCompanyName()
         {
             Assembly asm = Assembly.GetExecutingAssembly();
-            System.Reflection.AssemblyCompanyAttribute ac = Attribute.GetCustomAttribute(asm, typeof(AssemblyCompanyAttribute)) as AssemblyCompanyAttribute;
-            return ac.Company;
+            AssemblyCompanyAttribute companyAttribute = Attribute.GetCustomAttribute(asm, typeof(AssemblyCompanyAttribute)) as AssemblyCompanyAttribute;
+            return companyAttribute.Company;
         }
     }
 }
